@@ -92,7 +92,6 @@ namespace GPRS_Utility
             this.Value.FillWeight = 130.2842F;
             resources.ApplyResources(this.Value, "Value");
             this.Value.Name = "Value";
-            this.Value.ReadOnly = true;
             this.Value.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
             // Discription

@@ -1723,10 +1723,15 @@ namespace GPRS_Utility
             {
                 // A new combo cell replaces the grid cell on each entry. The items come from the
                 // list kind in column 5, and the current value is preselected.
+                if (dgvParsTable[ColumnIndex, RowIndex] == dgvcbc1) // already in place
+                    return;
                 dgvcbc1 = new DataGridViewComboBoxCell();
                 strItem = new List<string>();
                 string tmpstr = ParsInfo.GetGridData(iPIndex, iCIndex, 1, RowIndex);
                 dgvParsTable[ColumnIndex, RowIndex] = dgvcbc1; // 建立combobox...
+                // Mono inserts the new cell before the old one, and keeps the old one current.
+                if (dgvParsTable.Rows[RowIndex].Cells.Count > dgvParsTable.ColumnCount)
+                    dgvParsTable.Rows[RowIndex].Cells.RemoveAt(ColumnIndex + 1);
 
                 if (ParsInfo.GetGridData(iPIndex, iCIndex, 5, RowIndex) == "mod") // Funtion Mode
                 {
@@ -1813,6 +1818,8 @@ namespace GPRS_Utility
 
                 dgvcbc1.Items.AddRange(strItem.ToArray());
                 dgvcbc1.Value = tmpstr;
+                if (dgvParsTable.CurrentCell != dgvcbc1)
+                    dgvParsTable.CurrentCell = dgvcbc1;
             }
             else if (ParsInfo.GetGridData(iPIndex, iCIndex, 4, RowIndex) == "msk") // 表格增加mask轉換器
             {
