@@ -26,7 +26,7 @@ namespace GPRS_Utility
         public static string[] strSystemEvtMsg_CHS = new string[0];
 
         public string strLanguage = "en";
-        public CLSGetting Getting = new CLSGetting();
+        private CLSGetting Getting = new CLSGetting();
 
         public frmMain()
         {

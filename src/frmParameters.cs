@@ -1723,13 +1723,13 @@ namespace GPRS_Utility
             {
                 // A new combo cell replaces the grid cell on each entry. The items come from the
                 // list kind in column 5, and the current value is preselected.
-                if (dgvParsTable[ColumnIndex, RowIndex] == dgvcbc1) // already in place
+                if (dgvParsTable[ColumnIndex, RowIndex] == dgvcbc1) // the combo cell made current below
                     return;
                 dgvcbc1 = new DataGridViewComboBoxCell();
                 strItem = new List<string>();
                 string tmpstr = ParsInfo.GetGridData(iPIndex, iCIndex, 1, RowIndex);
                 dgvParsTable[ColumnIndex, RowIndex] = dgvcbc1; // 建立combobox...
-                // Mono inserts the new cell before the old one, and keeps the old one current.
+                // Mono inserts the new cell before the old one instead of replacing it.
                 if (dgvParsTable.Rows[RowIndex].Cells.Count > dgvParsTable.ColumnCount)
                     dgvParsTable.Rows[RowIndex].Cells.RemoveAt(ColumnIndex + 1);
 
@@ -1818,6 +1818,7 @@ namespace GPRS_Utility
 
                 dgvcbc1.Items.AddRange(strItem.ToArray());
                 dgvcbc1.Value = tmpstr;
+                // Mono also keeps the replaced cell current, so editing would not start.
                 if (dgvParsTable.CurrentCell != dgvcbc1)
                     dgvParsTable.CurrentCell = dgvcbc1;
             }

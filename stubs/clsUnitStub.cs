@@ -24,7 +24,7 @@ namespace GPRS_Utility
             dicReadCount[strKey] = iReadCount;
         }
 
-        public static string Answer(string strLine)
+        private static string Answer(string strLine)
         {
             string[] strarray = strLine.Split(',');
             string strKey = strarray[0];
