@@ -194,7 +194,7 @@ namespace GPRS_Utility
 				iChildNum[1,i] = strChildList_Pi1.Length / 4 / Column_Number;
 			
 			// Each analog group has 14 rows: 4 × 14 × 8 = 448, and 448 / 4 / 8 = 14.
-			for(i = 0;i<6;i++)
+			for(i = 0;i<4;i++)
 				iChildNum[2,i] = strChildList_Pi2.Length / 4 / Column_Number;
 		}
 

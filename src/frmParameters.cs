@@ -272,9 +272,9 @@ namespace GPRS_Utility
             {
                 frmMain.M_SysInfo.AIInfo[i].bAIType[0] = AI_Type_Str_To_Int(ParsInfo.GetGridData(2, i, 1, 0));
                 // The trigger is stored as an integer in hundredths. For example "12.34" becomes
-                // 1234 and "5" becomes 500. Any digits past two decimals are truncated by the int
-                // cast.
-                frmMain.M_SysInfo.AIInfo[i].AITriggerValue[0] = (int)(Convert.ToDouble(ParsInfo.GetGridData(2, i, 1, 1)) * 100);
+                // 1234 and "5" becomes 500. The value is scaled as a decimal, so "4.35" gives 435
+                // and not 434; any digits past two decimals are truncated by the int cast.
+                frmMain.M_SysInfo.AIInfo[i].AITriggerValue[0] = (int)((decimal)Convert.ToDouble(ParsInfo.GetGridData(2, i, 1, 1)) * 100);
                 frmMain.M_SysInfo.AIInfo[i].AIHoldSec[0] = Convert.ToUInt32(ParsInfo.GetGridData(2, i, 1, 2));
                 frmMain.M_SysInfo.AIInfo[i].AIReturnSec[0] = Convert.ToUInt32(ParsInfo.GetGridData(2, i, 1, 3));
                 frmMain.M_SysInfo.AIInfo[i].bDOChannel[0] = Convert.ToUInt32(ParsInfo.GetGridData(2, i, 1, 4));
@@ -283,7 +283,7 @@ namespace GPRS_Utility
                 frmMain.M_SysInfo.AIInfo[i].bAIType[1] = AI_Type_Str_To_Int(ParsInfo.GetGridData(2, i, 1, 7));
                 // The second alarm rule of each AI channel reads grid rows 7 to 13. These are the
                 // same seven fields as rows 0 to 6, shifted by 7.
-                frmMain.M_SysInfo.AIInfo[i].AITriggerValue[1] = (int)(Convert.ToDouble(ParsInfo.GetGridData(2, i, 1, 8)) * 100);
+                frmMain.M_SysInfo.AIInfo[i].AITriggerValue[1] = (int)((decimal)Convert.ToDouble(ParsInfo.GetGridData(2, i, 1, 8)) * 100);
                 frmMain.M_SysInfo.AIInfo[i].AIHoldSec[1] = Convert.ToUInt32(ParsInfo.GetGridData(2, i, 1, 9));
                 frmMain.M_SysInfo.AIInfo[i].AIReturnSec[1] = Convert.ToUInt32(ParsInfo.GetGridData(2, i, 1, 10));
                 frmMain.M_SysInfo.AIInfo[i].bDOChannel[1] = Convert.ToUInt32(ParsInfo.GetGridData(2, i, 1, 11));
@@ -1654,7 +1654,7 @@ namespace GPRS_Utility
 
             }
             // 如果所選定Node是MDevice下的子節點,改變Parameter Name Cell的值時,讓tree node.Name也跟著變
-            if ((tvwSysPars.SelectedNode.Parent.Nodes != null) && (tvwSysPars.SelectedNode.Parent.Name == "MDevice"))
+            if ((tvwSysPars.SelectedNode.Parent != null) && (tvwSysPars.SelectedNode.Parent.Name == "MDevice"))
             {
                 if (RowIndex == 0)
                     tvwSysPars.SelectedNode.Text = ParsInfo.GetGridData(iPIndex, iCIndex, 1, RowIndex);

@@ -163,7 +163,7 @@ public class frmParametersTests : IDisposable
         DataGridView dgv = SelectNode(frmPars, 0, 0);
         EditCell(dgv, 0, "Unit-9");
         EditCell(dgv, 2, "E-Mail");
-        EditCell(SelectNode(frmPars, 2, 3), 1, "-7.25");
+        EditCell(SelectNode(frmPars, 2, 3), 1, "-4.35");
         Click(frmPars, "btnDownLoad");
 
         Assert.Equal(new[] { rm.GetString("strUploadSuccess"), rm.GetString("strIsSaveConfigure"), rm.GetString("strDownloadSuccess") }, lstMessages);
@@ -174,7 +174,7 @@ public class frmParametersTests : IDisposable
         Assert.Equal(rm.GetString("strUploadSuccess"), lstMessages[3]);
         Assert.Equal("Unit-9", frmPars.ParsInfo.GetGridData(0, 0, 1, 0));
         Assert.Equal("E-Mail", frmPars.ParsInfo.GetGridData(0, 0, 1, 2));
-        Assert.Equal("-7.25", frmPars.ParsInfo.GetGridData(2, 3, 1, 1));
+        Assert.Equal("-4.35", frmPars.ParsInfo.GetGridData(2, 3, 1, 1)); // not cut to -4.34
     }
 
     [Fact]
@@ -232,6 +232,13 @@ public class frmParametersTests : IDisposable
         Assert.Equal("2.5", EditCell(dgv, 1, "2.5"));            // flt: within -10~10
         Assert.Equal("-10", EditCell(dgv, 1, "12.5"));           // flt: out of the range
         Assert.Equal("-10", frmPars.ParsInfo.GetGridData(2, 0, 1, 1));
+        // A group node chosen while a value is still being edited: the edit ends on the old node.
+        dgv.CurrentCell = dgv[1, 1];
+        Assert.True(dgv.BeginEdit(true));
+        dgv.EditingControl.Text = "3.75";
+        TreeView tvwSysPars = (TreeView)frmPars.Controls["tvwSysPars"];
+        tvwSysPars.SelectedNode = tvwSysPars.Nodes[2];
+        Assert.Equal("3.75", frmPars.ParsInfo.GetGridData(2, 0, 1, 1));
     }
 
     [Fact]
