@@ -32,7 +32,7 @@ namespace GPRS_Utility
         private frmMain MFrm; // 主視窗
         private ResourceManager rm;
         /// <summary>
-        /// Index 3 is the Modbus device group. Encode_Command writes the same group as a literal 3.
+        /// Index 3 is the Modbus device group.
         /// </summary>
         private int MDevRootIndex = 3;
         private int iMaxEvtLen; // 每個事件的字元長度,確保換行位置
@@ -816,7 +816,7 @@ namespace GPRS_Utility
                         // All fourteen edit flags for the slot are reset to read-only before the
                         // flags for this device type are opened again.
                         for (ioffset = 0; ioffset <= 13; ioffset++)
-                            ParsInfo.SetGridData(3, MDevNo, 3, ioffset, "0"); // 关闭编辑栏位,reset to 0
+                            ParsInfo.SetGridData(MDevRootIndex, MDevNo, 3, ioffset, "0"); // 关闭编辑栏位,reset to 0
 
                         // 加到表格里
                         iMdevIntex = FindModbusDevice(strarray[1]);
@@ -826,58 +826,58 @@ namespace GPRS_Utility
                         if (iMdevIntex == frmMain.Lannotra_Modbus_Num - 1)
                         {
                             for (ioffset = 0; ioffset <= 7; ioffset++)
-                                ParsInfo.SetGridData(3, MDevNo, 3, ioffset, "1"); // 开启编辑栏位name,AddrDO,AIO,Slave
+                                ParsInfo.SetGridData(MDevRootIndex, MDevNo, 3, ioffset, "1"); // 开启编辑栏位name,AddrDO,AIO,Slave
 
-                            ParsInfo.SetGridData(3, MDevNo, 3, 10, "1");//7開單獨設定跟下格參考aio
-                            ParsInfo.SetGridData(3, MDevNo, 3, 11, "1");//aoaddr
+                            ParsInfo.SetGridData(MDevRootIndex, MDevNo, 3, 10, "1");//7開單獨設定跟下格參考aio
+                            ParsInfo.SetGridData(MDevRootIndex, MDevNo, 3, 11, "1");//aoaddr
                             boAIO = true;
                         }
 
-                        ParsInfo.SetGridData(3, MDevNo, 1, 0, strarray[1]);     // name
-                        ParsInfo.SetGridData(3, MDevNo, 1, 1, strarray[3]);     // slave
-                        ParsInfo.SetGridData(3, MDevNo, 3, 1, "1");
+                        ParsInfo.SetGridData(MDevRootIndex, MDevNo, 1, 0, strarray[1]);     // name
+                        ParsInfo.SetGridData(MDevRootIndex, MDevNo, 1, 1, strarray[3]);     // slave
+                        ParsInfo.SetGridData(MDevRootIndex, MDevNo, 3, 1, "1");
 
                         // Reply fields are not in grid order. The lengths come from fields 8 to 11
                         // and the addresses from fields 4 to 7.
-                        ParsInfo.SetGridData(3, MDevNo, 1, 2, strarray[8]);     // DiLen
-                        ParsInfo.SetGridData(3, MDevNo, 1, 3, strarray[4]);     // DIAddr
+                        ParsInfo.SetGridData(MDevRootIndex, MDevNo, 1, 2, strarray[8]);     // DiLen
+                        ParsInfo.SetGridData(MDevRootIndex, MDevNo, 1, 3, strarray[4]);     // DIAddr
 
-                        ParsInfo.SetGridData(3, MDevNo, 1, 4, strarray[9]);     // DOLen
-                        ParsInfo.SetGridData(3, MDevNo, 1, 5, strarray[5]);     // DOAddr
+                        ParsInfo.SetGridData(MDevRootIndex, MDevNo, 1, 4, strarray[9]);     // DOLen
+                        ParsInfo.SetGridData(MDevRootIndex, MDevNo, 1, 5, strarray[5]);     // DOAddr
 
-                        ParsInfo.SetGridData(3, MDevNo, 1, 6, strarray[10]);    // AILen
-                        ParsInfo.SetGridData(3, MDevNo, 1, 7, strarray[6]);     // AIAddr
+                        ParsInfo.SetGridData(MDevRootIndex, MDevNo, 1, 6, strarray[10]);    // AILen
+                        ParsInfo.SetGridData(MDevRootIndex, MDevNo, 1, 7, strarray[6]);     // AIAddr
 
                         iSioLen = Convert.ToInt32(strarray[12]);      // AIDataFormat
                         // A zero AI length shows "none" for the format and leaves the format and
                         // type rows closed.
                         if (strarray[10] == "0")
-                            ParsInfo.SetGridData(3, MDevNo, 1, 8, "none");
+                            ParsInfo.SetGridData(MDevRootIndex, MDevNo, 1, 8, "none");
                         else
                         {
-                            ParsInfo.SetGridData(3, MDevNo, 1, 8, AIO_DataFormat_To_Str((uint)iSioLen));
+                            ParsInfo.SetGridData(MDevRootIndex, MDevNo, 1, 8, AIO_DataFormat_To_Str((uint)iSioLen));
                             // For listed devices, the format and type rows become editable only
                             // when there is at least one channel. The freely editable device keeps
                             // the flags set above.
                             if (!boAIO) // 有AIO時,下面格改設定
                             {
-                                ParsInfo.SetGridData(3, MDevNo, 3, 8, "1");
-                                ParsInfo.SetGridData(3, MDevNo, 3, 9, "1");
+                                ParsInfo.SetGridData(MDevRootIndex, MDevNo, 3, 8, "1");
+                                ParsInfo.SetGridData(MDevRootIndex, MDevNo, 3, 9, "1");
                             }
                         }
-                        ParsInfo.SetGridData(3, MDevNo, 1, 10, strarray[11]);   // AOLen
-                        ParsInfo.SetGridData(3, MDevNo, 1, 11, strarray[7]);    // AOAddr
+                        ParsInfo.SetGridData(MDevRootIndex, MDevNo, 1, 10, strarray[11]);   // AOLen
+                        ParsInfo.SetGridData(MDevRootIndex, MDevNo, 1, 11, strarray[7]);    // AOAddr
 
                         iSioLen = Convert.ToInt32(strarray[13]);      // AODataFormat
                         if (strarray[11] == "0")
-                            ParsInfo.SetGridData(3, MDevNo, 1, 12, "none");
+                            ParsInfo.SetGridData(MDevRootIndex, MDevNo, 1, 12, "none");
                         else
                         {
-                            ParsInfo.SetGridData(3, MDevNo, 1, 12, AIO_DataFormat_To_Str((uint)iSioLen));
+                            ParsInfo.SetGridData(MDevRootIndex, MDevNo, 1, 12, AIO_DataFormat_To_Str((uint)iSioLen));
                             if (!boAIO)// 有AIO時,下面格改設定
                             {
-                                ParsInfo.SetGridData(3, MDevNo, 3, 12, "1");
-                                ParsInfo.SetGridData(3, MDevNo, 3, 13, "1");
+                                ParsInfo.SetGridData(MDevRootIndex, MDevNo, 3, 12, "1");
+                                ParsInfo.SetGridData(MDevRootIndex, MDevNo, 3, 13, "1");
                             }
                         }
 
@@ -885,7 +885,7 @@ namespace GPRS_Utility
                         // Selecting the MDevice root first makes the new child appear under it.
                         // The node text is taken back from grid row 0 so it matches the stored
                         // name.
-                        tvwSysPars.SelectedNode.Nodes.Add(ParsInfo.GetGridData(3, MDevNo, 1, 0)); // 如下為加入樹節點,並於參數表顯示
+                        tvwSysPars.SelectedNode.Nodes.Add(ParsInfo.GetGridData(MDevRootIndex, MDevNo, 1, 0)); // 如下為加入樹節點,並於參數表顯示
                     }
                     catch { }
                     break;
@@ -899,9 +899,9 @@ namespace GPRS_Utility
                     try
                     {
                         if (iSioLen == 0)
-                            ParsInfo.SetGridData(3, MDevNo, 1, 9, AIO_TypeCode_To_Str("AI", Convert.ToUInt32(strarray[3])));
+                            ParsInfo.SetGridData(MDevRootIndex, MDevNo, 1, 9, AIO_TypeCode_To_Str("AI", Convert.ToUInt32(strarray[3])));
                         else if (iSioLen == 1)
-                            ParsInfo.SetGridData(3, MDevNo, 1, 13, AIO_TypeCode_To_Str("AO", Convert.ToUInt32(strarray[3])));
+                            ParsInfo.SetGridData(MDevRootIndex, MDevNo, 1, 13, AIO_TypeCode_To_Str("AO", Convert.ToUInt32(strarray[3])));
                     }
                     catch
                     { }
