@@ -1409,7 +1409,7 @@ namespace GPRS_Utility
                 {
                     txtEMailPwd.Enabled = true;
                     txtEMailPwd.AutoSize = false;
-                    txtEMailPwd.Size = new Size(dgvParsTable[1, 2].Size.Width - 1, dgvParsTable[1, 2].Size.Height - 1); ;
+                    txtEMailPwd.Size = new Size(dgvParsTable[1, 2].Size.Width - 1, dgvParsTable[1, 2].Size.Height - 1);
                     x = dgvParsTable.Location.X + dgvParsTable.Columns[0].Width+2;
                     y = dgvParsTable.Location.Y + dgvParsTable.Rows[1].Height * (1+2)+1;
                     txtEMailPwd.Location = new Point(x, y);
@@ -1829,8 +1829,8 @@ namespace GPRS_Utility
                 // The masked box is placed over the cell. y skips the header row plus RowIndex
                 // rows, assuming all rows share row 0's height. The "99:99" mask takes two digits,
                 // a colon and two digits.
-                clsMskTxt1.Location = new Point((int)dgvParsTable.Columns[0].Width + 1, (int)dgvParsTable.Rows[0].Height * (1 + RowIndex));
-                clsMskTxt1.Size = new Size((int)dgvParsTable.Columns[1].Width + 1, (int)dgvParsTable.Rows[RowIndex].Height - 2);
+                clsMskTxt1.Location = new Point(dgvParsTable.Columns[0].Width + 1, dgvParsTable.Rows[0].Height * (1 + RowIndex));
+                clsMskTxt1.Size = new Size(dgvParsTable.Columns[1].Width + 1, dgvParsTable.Rows[RowIndex].Height - 2);
                 clsMskTxt1.Mask = "99:99";
                 clsMskTxt1.Leave += new EventHandler(ClsMskTxt_Data_TextChanged);
                 dgvParsTable.Controls.Add(clsMskTxt1);
