@@ -220,12 +220,10 @@ namespace GPRS_Utility
             else
                 frmMain.M_SysInfo.cSIMNumber = ParsInfo.GetGridData(0, 0, 1, 1);
             frmMain.M_SysInfo.iFun_Mode = Fun_Mode_Str_To_Int(ParsInfo.GetGridData(0, 0, 1, 2));
-            string tmpstr = ParsInfo.GetGridData(0, 0, 1, 3);
             // Convert.ToUInt32 throws on empty or non-numeric text. Numeric cells depend on
             // EndCellEdit having replaced bad input with the row minimum.
-            frmMain.M_SysInfo.iIOScanTm = Convert.ToUInt32(tmpstr);
-            tmpstr = ParsInfo.GetGridData(0, 0, 1, 4);
-            frmMain.M_SysInfo.iEnbGPS = Enb_GPS_Str_To_Int(tmpstr);
+            frmMain.M_SysInfo.iIOScanTm = Convert.ToUInt32(ParsInfo.GetGridData(0, 0, 1, 3));
+            frmMain.M_SysInfo.iEnbGPS = Enb_GPS_Str_To_Int(ParsInfo.GetGridData(0, 0, 1, 4));
 
             // IO信息收集值Ram 之後,進度條位置
             MFrm.tspMainProgress.Value = 1;
@@ -235,17 +233,13 @@ namespace GPRS_Utility
             frmMain.M_GprsParts.cUserName = ParsInfo.GetGridData(0, 1, 1, 1);
             frmMain.M_GprsParts.cPwd = ParsInfo.GetGridData(0, 1, 1, 2);
             MFrm.tspMainProgress.Value = 2;
-            tmpstr = ParsInfo.GetGridData(0, 2, 1, 0);
-            frmMain.M_SysInfo.iDeviceID = Convert.ToUInt32(tmpstr);
-            tmpstr = ParsInfo.GetGridData(0, 2, 1, 1);
-            frmMain.M_SysInfo.iIOSendTm = Convert.ToUInt32(tmpstr);
-            tmpstr = ParsInfo.GetGridData(0, 2, 1, 2);
-            frmMain.M_SysInfo.iHeartbeatTm = Convert.ToUInt32(tmpstr);
+            frmMain.M_SysInfo.iDeviceID = Convert.ToUInt32(ParsInfo.GetGridData(0, 2, 1, 0));
+            frmMain.M_SysInfo.iIOSendTm = Convert.ToUInt32(ParsInfo.GetGridData(0, 2, 1, 1));
+            frmMain.M_SysInfo.iHeartbeatTm = Convert.ToUInt32(ParsInfo.GetGridData(0, 2, 1, 2));
             MFrm.tspMainProgress.Value = 3;
             frmMain.M_GprsParts.cSerDN = ParsInfo.GetGridData(0, 3, 1, 0);
             frmMain.M_GprsParts.cSerIP = ParsInfo.GetGridData(0, 3, 1, 1);
-            tmpstr = ParsInfo.GetGridData(0, 3, 1, 2);
-            frmMain.M_GprsParts.dwSerPort = Convert.ToUInt32(tmpstr);
+            frmMain.M_GprsParts.dwSerPort = Convert.ToUInt32(ParsInfo.GetGridData(0, 3, 1, 2));
             frmMain.M_GprsParts.cPri_DNS = ParsInfo.GetGridData(0, 3, 1, 3);
             frmMain.M_GprsParts.cSec_DNS = ParsInfo.GetGridData(0, 3, 1, 4);
             MFrm.tspMainProgress.Value = 4;
@@ -443,17 +437,13 @@ namespace GPRS_Utility
         public void RamtoHMI()
         {
             int i = 0;
-            string tmpStr;
             MFrm.tspMainProgress.Value = 90;
 
             ParsInfo.SetGridData(0, 0, 1, 0, frmMain.M_SysInfo.cMachineID);
             ParsInfo.SetGridData(0, 0, 1, 1, frmMain.M_SysInfo.cSIMNumber);
-            tmpStr = Fun_Mode_Int_To_Str((int)frmMain.M_SysInfo.iFun_Mode);
-            ParsInfo.SetGridData(0, 0, 1, 2, tmpStr);
-            tmpStr = frmMain.M_SysInfo.iIOScanTm.ToString();
-            ParsInfo.SetGridData(0, 0, 1, 3, tmpStr);
-            tmpStr = Enb_GPS_Int_To_Str((int)frmMain.M_SysInfo.iEnbGPS);
-            ParsInfo.SetGridData(0, 0, 1, 4, tmpStr);
+            ParsInfo.SetGridData(0, 0, 1, 2, Fun_Mode_Int_To_Str((int)frmMain.M_SysInfo.iFun_Mode));
+            ParsInfo.SetGridData(0, 0, 1, 3, frmMain.M_SysInfo.iIOScanTm.ToString());
+            ParsInfo.SetGridData(0, 0, 1, 4, Enb_GPS_Int_To_Str((int)frmMain.M_SysInfo.iEnbGPS));
 
             // IO信息收集值RAM 之後,進度條位置
             MFrm.tspMainProgress.Value = 91;
@@ -462,18 +452,14 @@ namespace GPRS_Utility
             ParsInfo.SetGridData(0, 1, 1, 1, frmMain.M_GprsParts.cUserName);
             ParsInfo.SetGridData(0, 1, 1, 2, frmMain.M_GprsParts.cPwd);
             MFrm.tspMainProgress.Value = 92;
-            tmpStr = frmMain.M_SysInfo.iDeviceID.ToString();
-            ParsInfo.SetGridData(0, 2, 1, 0, tmpStr);
-            tmpStr = frmMain.M_SysInfo.iIOSendTm.ToString();
-            ParsInfo.SetGridData(0, 2, 1, 1, tmpStr);
-            tmpStr = frmMain.M_SysInfo.iHeartbeatTm.ToString();
-            ParsInfo.SetGridData(0, 2, 1, 2, tmpStr);
+            ParsInfo.SetGridData(0, 2, 1, 0, frmMain.M_SysInfo.iDeviceID.ToString());
+            ParsInfo.SetGridData(0, 2, 1, 1, frmMain.M_SysInfo.iIOSendTm.ToString());
+            ParsInfo.SetGridData(0, 2, 1, 2, frmMain.M_SysInfo.iHeartbeatTm.ToString());
             MFrm.tspMainProgress.Value = 93;
             ParsInfo.SetGridData(0, 3, 1, 0, frmMain.M_GprsParts.cSerDN);
             ParsInfo.SetGridData(0, 3, 1, 1, frmMain.M_GprsParts.cSerIP);
 
-            tmpStr = frmMain.M_GprsParts.dwSerPort.ToString();
-            ParsInfo.SetGridData(0, 3, 1, 2, tmpStr);
+            ParsInfo.SetGridData(0, 3, 1, 2, frmMain.M_GprsParts.dwSerPort.ToString());
             ParsInfo.SetGridData(0, 3, 1, 3, frmMain.M_GprsParts.cPri_DNS);
             ParsInfo.SetGridData(0, 3, 1, 4, frmMain.M_GprsParts.cSec_DNS);
             MFrm.tspMainProgress.Value = 94;
@@ -487,43 +473,35 @@ namespace GPRS_Utility
             // DI信息
             for (i = 0; i < 4; i++)
             {
-                tmpStr = DI_Type_Int_To_Str((int)frmMain.M_SysInfo.DIInfo[i].bDIType);
-                ParsInfo.SetGridData(1, i, 1, 0, tmpStr);
+                ParsInfo.SetGridData(1, i, 1, 0, DI_Type_Int_To_Str((int)frmMain.M_SysInfo.DIInfo[i].bDIType));
                 ParsInfo.SetGridData(1, i, 1, 1, frmMain.M_SysInfo.DIInfo[i].DIHoldSec.ToString());
                 ParsInfo.SetGridData(1, i, 1, 2, frmMain.M_SysInfo.DIInfo[i].DIReturnSec.ToString());
                 ParsInfo.SetGridData(1, i, 1, 3, frmMain.M_SysInfo.DIInfo[i].bDOChannel.ToString());
                 ParsInfo.SetGridData(1, i, 1, 4, frmMain.M_SysInfo.DIInfo[i].DOOutputSec.ToString());
-                tmpStr = DO_Codition_Int_To_Str((int)frmMain.M_SysInfo.DIInfo[i].bControlDOType);
-                ParsInfo.SetGridData(1, i, 1, 5, tmpStr);
+                ParsInfo.SetGridData(1, i, 1, 5, DO_Codition_Int_To_Str((int)frmMain.M_SysInfo.DIInfo[i].bControlDOType));
             }
             MFrm.tspMainProgress.Value = 98;
 
             // AI信息
             for (i = 0; i < 4; i++)
             {
-                tmpStr = AI_Type_Int_To_Str((int)frmMain.M_SysInfo.AIInfo[i].bAIType[0]);
-                ParsInfo.SetGridData(2, i, 1, 0, tmpStr);
+                ParsInfo.SetGridData(2, i, 1, 0, AI_Type_Int_To_Str((int)frmMain.M_SysInfo.AIInfo[i].bAIType[0]));
                 // This is the inverse of the ×100 scaling in HMItoRam. For example 1234 is shown
                 // as "12.34".
-                tmpStr = Convert.ToString(frmMain.M_SysInfo.AIInfo[i].AITriggerValue[0] / 100d);
-                ParsInfo.SetGridData(2, i, 1, 1, tmpStr);
+                ParsInfo.SetGridData(2, i, 1, 1, Convert.ToString(frmMain.M_SysInfo.AIInfo[i].AITriggerValue[0] / 100d));
                 ParsInfo.SetGridData(2, i, 1, 2, frmMain.M_SysInfo.AIInfo[i].AIHoldSec[0].ToString());
                 ParsInfo.SetGridData(2, i, 1, 3, frmMain.M_SysInfo.AIInfo[i].AIReturnSec[0].ToString());
                 ParsInfo.SetGridData(2, i, 1, 4, frmMain.M_SysInfo.AIInfo[i].bDOChannel[0].ToString());
                 ParsInfo.SetGridData(2, i, 1, 5, frmMain.M_SysInfo.AIInfo[i].DOOutputSec[0].ToString());
-                tmpStr = DO_Codition_Int_To_Str((int)frmMain.M_SysInfo.AIInfo[i].bControlDOType[0]);
-                ParsInfo.SetGridData(2, i, 1, 6, tmpStr);
+                ParsInfo.SetGridData(2, i, 1, 6, DO_Codition_Int_To_Str((int)frmMain.M_SysInfo.AIInfo[i].bControlDOType[0]));
 
-                tmpStr = AI_Type_Int_To_Str((int)frmMain.M_SysInfo.AIInfo[i].bAIType[1]);
-                ParsInfo.SetGridData(2, i, 1, 7, tmpStr);
-                tmpStr = Convert.ToString(frmMain.M_SysInfo.AIInfo[i].AITriggerValue[1] / 100d);
-                ParsInfo.SetGridData(2, i, 1, 8, tmpStr);
+                ParsInfo.SetGridData(2, i, 1, 7, AI_Type_Int_To_Str((int)frmMain.M_SysInfo.AIInfo[i].bAIType[1]));
+                ParsInfo.SetGridData(2, i, 1, 8, Convert.ToString(frmMain.M_SysInfo.AIInfo[i].AITriggerValue[1] / 100d));
                 ParsInfo.SetGridData(2, i, 1, 9, frmMain.M_SysInfo.AIInfo[i].AIHoldSec[1].ToString());
                 ParsInfo.SetGridData(2, i, 1, 10, frmMain.M_SysInfo.AIInfo[i].AIReturnSec[1].ToString());
                 ParsInfo.SetGridData(2, i, 1, 11, frmMain.M_SysInfo.AIInfo[i].bDOChannel[1].ToString());
                 ParsInfo.SetGridData(2, i, 1, 12, frmMain.M_SysInfo.AIInfo[i].DOOutputSec[1].ToString());
-                tmpStr = DO_Codition_Int_To_Str((int)frmMain.M_SysInfo.AIInfo[i].bControlDOType[1]);
-                ParsInfo.SetGridData(2, i, 1, 13, tmpStr);
+                ParsInfo.SetGridData(2, i, 1, 13, DO_Codition_Int_To_Str((int)frmMain.M_SysInfo.AIInfo[i].bControlDOType[1]));
             }
             MFrm.tspMainProgress.Value = 99;
             MFrm.tspMainProgress.Value = 100;
@@ -533,7 +511,6 @@ namespace GPRS_Utility
         public void Encode_Command(string strCmd)
         {
             int ioffset, MDevNo, ioffset2, iSioLen;
-            string strType;
             int iMdevIntex;
             bool boAIO = false;
             // Any exception is swallowed, so a malformed or short reply never reaches the user.
@@ -562,14 +539,11 @@ namespace GPRS_Utility
                 case "@MODE":
                     try
                     {
-                        ioffset = Convert.ToInt32(strarray[1]);
-                        strType = Fun_Mode_Int_To_Str(ioffset);
-                        ParsInfo.SetGridData(0, 0, 1, 2, strType);
+                        ParsInfo.SetGridData(0, 0, 1, 2, Fun_Mode_Int_To_Str(Convert.ToInt32(strarray[1])));
                     }
                     catch
                     {
-                        strType = Fun_Mode_Int_To_Str(0);
-                        ParsInfo.SetGridData(0, 0, 1, 2, strType);
+                        ParsInfo.SetGridData(0, 0, 1, 2, Fun_Mode_Int_To_Str(0));
                     }
                     break;
                 case "@RTUTM":
@@ -688,9 +662,7 @@ namespace GPRS_Utility
                 case  "@AUTH":
                     try
                     {
-                        ioffset = Convert.ToInt32(strarray[1]);
-                        strType = EMail_Auth_Int_To_Str(ioffset);
-                        ParsInfo.SetGridData(0, 4, 1, 0, strType);
+                        ParsInfo.SetGridData(0, 4, 1, 0, EMail_Auth_Int_To_Str(Convert.ToInt32(strarray[1])));
                         if (strarray[2] != "(-CLR)")
                             ParsInfo.SetGridData(0, 4, 1, 1, strarray[2]);
                         else
@@ -702,8 +674,7 @@ namespace GPRS_Utility
                     }
                     catch
                     {
-                        strType = EMail_Auth_Int_To_Str(0);
-                        ParsInfo.SetGridData(0, 4, 1, 0, strType);
+                        ParsInfo.SetGridData(0, 4, 1, 0, EMail_Auth_Int_To_Str(0));
                         // The fallback still reads fields 2 and 3. If the reply is short, this
                         // throws into the outer catch and the rows are left as they were.
                         ParsInfo.SetGridData(0, 4, 1, 1, strarray[2]);
