@@ -1803,7 +1803,7 @@ namespace GPRS_Utility
                 clsMskTxt1.Location = new Point(dgvParsTable.Columns[0].Width + 1, dgvParsTable.Rows[0].Height * (1 + RowIndex));
                 clsMskTxt1.Size = new Size(dgvParsTable.Columns[1].Width + 1, dgvParsTable.Rows[RowIndex].Height - 2);
                 clsMskTxt1.Mask = "99:99";
-                clsMskTxt1.Leave += new EventHandler(ClsMskTxt_Data_TextChanged);
+                clsMskTxt1.Leave += new EventHandler(ClsMskTxt_Leave);
                 dgvParsTable.Controls.Add(clsMskTxt1);
                 clsMskTxt1.BringToFront();
                 clsMskTxt1.TabStop = false;
@@ -1812,7 +1812,7 @@ namespace GPRS_Utility
             }
         }
 
-        private void ClsMskTxt_Data_TextChanged(object sender, EventArgs e)
+        private void ClsMskTxt_Leave(object sender, EventArgs e)
         {
             ClsMskTxt clsMTxt = (ClsMskTxt)sender;
             // The cell is opened briefly only to copy in the text, then set back to read-only.
